@@ -1,0 +1,23 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+
+namespace EfemUI.Controls
+{
+    public class ShowSlotItemConverter3 : IMultiValueConverter
+    {
+        public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
+        {
+            var index = (int)values[0];
+            var SlotCount = (int)values[1];
+            // Indexes count from the top, so 25 - index - 1 is the slot from the bottom. With
+            // SlotCount 13, index 12 shows and index 11 is hidden. Hidden keeps the row's space.
+            return 25 - index - 1 < SlotCount ? Visibility.Visible : Visibility.Hidden;
+        }
+        public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException();
+        }
+    }
+}
