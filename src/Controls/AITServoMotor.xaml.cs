@@ -1,11 +1,8 @@
 using Torrozo.Core.Common;
 using Torrozo.Core.Common.DeviceData;
-using Torrozo.Core.UI.ControlDevice;
-using Torrozo.Core.UI.ControlDevice.ServoMotorControl;
 using Torrozo.Core.Util;
 using MECF.Framework.Common.Account;
 using MECF.Framework.Common.CommonData;
-using MECF.Framework.Common.DBCore;
 using MECF.Framework.Common.Device.Bases;
 using System.Windows;
 using System.Windows.Controls;

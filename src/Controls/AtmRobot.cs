@@ -1,6 +1,5 @@
 using Torrozo.Core.Common;
 using Torrozo.Core.UI.MVVM;
-using Torrozo.Sorter.UI;
 using Torrozo.Sorter.UI.Controls;
 using Torrozo.Sorter.UI.Controls.Common;
 using MECF.Framework.Common.CommonData;

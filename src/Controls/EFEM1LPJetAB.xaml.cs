@@ -1,5 +1,4 @@
 using Torrozo.Core.Common;
-using Torrozo.Core.UI.ControlDataContext;
 using Torrozo.Core.Util;
 using Torrozo.Sorter.UI.Controls;
 using MECF.Framework.Common.CommonData;

@@ -152,14 +152,14 @@ namespace EfemUI.Controls
 
 
         /// <summary>
-        /// The sender must be a WaferPro, or the cast throws. A slot whose wafer status is None
+        /// The sender must be a WaferPro, or the cast throws. A slot whose wafer status is Empty
         /// cannot be toggled, so an empty slot never becomes checked here. e.Handled is left unset,
         /// so the click still reaches the element.
         /// </summary>
         private void lbItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
             var o = (WaferPro)sender;
-            if (o.WaferItem.Status != WaferStatus.None)
+            if (o.WaferItem.Status != WaferStatus.Empty)
             {
                 o.WaferItem.IsChecked = !o.WaferItem.IsChecked;
             }

@@ -287,9 +287,9 @@ namespace EfemUI.Controls
             // The EventSetter sits in a Style that targets WaferPro inside the item template, so
             // the sender is always the WaferPro of one slot and the cast holds.
             WaferPro item = (WaferPro)sender;
-            // Slots whose wafer status is NotExist cannot be selected, and clicks on them leave
+            // Slots whose wafer status is Empty cannot be selected, and clicks on them leave
             // IsChecked unchanged.
-            if (item.WaferItem.Status != PhysicalInfo.NotExist)
+            if (item.WaferItem.Status != Torrozo.Core.Common.WaferStatus.Empty)
             {
                 // Each press flips the selection, so a second click on the same slot clears it.
                 // The event is not marked handled, so routing goes on to the WaferPro and its

@@ -5,15 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Torrozo.Core.UI.MVVM;
-using MECF.Framework.Common.Utilities;
-using MECF.Framework.Common.JobProcess;
-using MECF.Framework.UI.Core.ToolBars;
-using MECF.Framework.UI.Core.SelectorControl;
-using Torrozo.Core.RT.Device;
 using Torrozo.Core.Common.DeviceData;
 using Torrozo.Sorter.UI.Controls;
-using Torrozo.Core.UI.ControlDevice;
-using Torrozo.Sorter.UI.ControlDevice;
 
 namespace EfemUI.Controls
 {

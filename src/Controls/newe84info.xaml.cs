@@ -9,7 +9,6 @@ using Torrozo.Core.Util;
 using Torrozo.Core.Utilities;
 using MECF.Framework.Common.DataCenter;
 using MECF.Framework.Common.OperationCenter;
-using MECF.Framework.Common.Schedulers;
 using Torrozo.Sorter.UI.ViewModel;
 using Torrozo.Sorter.UI.Controls;
 using MECF.Framework.UI.Core.View.Common;

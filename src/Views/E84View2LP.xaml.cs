@@ -1,5 +1,4 @@
 using Torrozo.Core.UI.Control;
-using EfemModule.Equipment.E84;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -13,11 +12,11 @@ namespace EfemUI.Views
         /// <summary>
         /// Each view creates its own view model, so two open views poll independently.
         /// </summary>
-        public E84ViewModel _e84ViewModel;
+        public NewE84ViewModel _e84ViewModel;
         public E84View2LP()
         {
             InitializeComponent();
-            _e84ViewModel = new E84ViewModel();
+            _e84ViewModel = new NewE84ViewModel();
             this.DataContext = _e84ViewModel;
             this.IsVisibleChanged += E84View_IsVisibleChanged;
         }
@@ -28,7 +27,7 @@ namespace EfemUI.Views
         /// </summary>
         private void E84View_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            (this.DataContext as E84ViewModel)?.EnableTimer(this.IsVisible);
+            (this.DataContext as NewE84ViewModel)?.EnableTimer(this.IsVisible);
         }
     }
 }

@@ -18,6 +18,8 @@ namespace EfemUI.Views
 
             operationViewModel = new OperationViewModel2LP();
 
+            efem.SubscribeKeys(operationViewModel);
+
             DataContext = operationViewModel;
             IsVisibleChanged += OperationView_IsVisibleChanged;
         }

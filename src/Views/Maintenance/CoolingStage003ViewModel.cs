@@ -3,17 +3,11 @@ using Torrozo.Core.Util;
 using Torrozo.Sorter.UI.ViewModel;
 using MECF.Framework.Common.CommonData;
 using MECF.Framework.Common.OperationCenter;
-using MECF.Framework.UI.Core.ControlClient;
 using System.Collections.Generic;
 using System.Windows.Input;
-using MECF.Framework.UI.Core.SecurityCenter;
 using System.Windows;
-using MECF.Framework.UI.Core.RecipeCenter;
-using Torrozo.Sorter.UI;
 using Torrozo.Sorter.Common;
-using MECF.Framework.Common.Database;
 using Torrozo.Core.WCF;
-using MECF.Framework.UI.Core.Global;
 
 namespace EfemUI.Views.Maintenance
 {

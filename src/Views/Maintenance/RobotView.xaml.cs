@@ -1,4 +1,3 @@
-using Torrozo.Core.DataAcquisition;
 using Torrozo.Core.UI.MVVM;
 using Torrozo.Core.UI.View.Common;
 using Torrozo.Sorter.UI.ViewModel.Maintenance;

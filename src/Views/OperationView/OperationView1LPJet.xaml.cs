@@ -3,12 +3,9 @@ using System.Windows.Controls;
 using System.Windows.Media.Animation;
 using Torrozo.Core.Util;
 using Torrozo.Sorter.Common;
-using Torrozo.Core.UI.View.DataCenterUI;
-using Torrozo.Sorter.UI.ViewModel.LPViewModel;
 using Torrozo.Core.UI.View.Common;
 using Torrozo.Core.UI.MVVM;
 using Torrozo.Sorter.UI.ViewModel;
-using Torrozo.Core.UI.View.EventCenterUI;
 using System.Windows.Interop;
 
 namespace EfemUI.Views.OperationView

@@ -5,8 +5,6 @@ using Torrozo.Core.UI.MVVM;
 using Torrozo.Core.Util;
 using Torrozo.Sorter.Common;
 using MECF.Framework.Common.IOCore;
-using MECF.Framework.Common.Schedulers;
-using MECF.Framework.Common.Utilities;
 using System;
 using MECF.Framework.Common.OperationCenter;
 using System.Windows.Input;

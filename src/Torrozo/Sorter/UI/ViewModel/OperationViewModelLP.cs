@@ -14,7 +14,6 @@ using System.Windows;
 using System.Windows.Input;
 using MECF.Framework.Common.Equipment;
 using MECF.Framework.Common.OperationCenter;
-using Application = MECF.Framework.Common.Equipment.Application;
 using Torrozo.Core.Util;
 
 namespace Torrozo.Sorter.UI.ViewModel

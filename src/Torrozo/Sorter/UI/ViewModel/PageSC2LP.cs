@@ -1,6 +1,5 @@
-using Torrozo.Core.RT.SCCore;
-using Torrozo.Core.RT.ScheduledModule;
 using MECF.Framework.Common.Equipment;
+using MECF.Framework.UI.Core.View.Common;
 
 namespace Torrozo.Sorter.UI.ViewModel
 {

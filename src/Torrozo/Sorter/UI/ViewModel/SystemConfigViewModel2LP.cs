@@ -88,33 +88,11 @@ namespace Torrozo.Sorter.UI.ViewModel
                     Torrozo.Core.RT.Log.LOG.Error("Error SetConfig parameter" + param?.ToString());
                     continue;
                 }
-                // "A.Foo.Bar" sends setting "Foo.Bar", taking its value from
-                // ConfigSetPoint.Foo.Bar.
+                // "A.Foo.Bar" sends setting "Foo.Bar" with the set-point value of that key.
                 string setting = scs[1] + "." + scs[2];
                 object p = null;
-                // Group names are looked up on SCValue's properties but read from ConfigSetPoint,
-                // so a matching property must also exist on PageSC2LP or GetValue throws.
-                var pp = typeof(Torrozo.Core.RT.SCCore.SCValue).GetProperties();
-                foreach (var pi in pp)
-                {
-                    if (pi.Name == scs[1])
-                    {
-                        var unit = pi.GetValue(ConfigSetPoint, null);
-                        var t = unit.GetType().GetProperties();
-                        foreach (var ti in t)
-                        {
-                            if (ti.Name == scs[2])
-                            {
-                                p = ti.GetValue(unit, null);
-                                // Only the first matching item is sent; the break on the next line
-                                // stops after the first matching group.
-                                Singleton<InvokeClient>.Instance.Service.DoOperation("SetConfig", setting, p);
-                                break;
-                            }
-                        }
-                        break;
-                    }
-                }
+                if (ConfigSetPoint.GetValue().TryGetValue(setting, out p))
+                    Singleton<InvokeClient>.Instance.Service.DoOperation("SetConfig", setting, p);
             }
             UpdateConfig();
         }

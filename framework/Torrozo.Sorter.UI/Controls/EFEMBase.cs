@@ -1,0 +1,38 @@
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Controls;
+using Torrozo.Sorter.UI.ViewModel;
+
+namespace Torrozo.Sorter.UI.Controls
+{
+    /// <summary>
+    /// Base of the EFEM pictures. SubscribeKeys lets a view model's poll feed the picture's
+    /// [Subscription] properties and notify them.
+    /// </summary>
+    public class EFEMBase : UserControl, INotifyPropertyChanged
+    {
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public void SubscribeKeys(UIViewModelBase viewModel)
+        {
+            viewModel.AddSubscriber(this, InvokePropertyChanged);
+        }
+
+        protected void InvokePropertyChanged(string propertyName)
+        {
+            PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
+        }
+
+        /// <summary>
+        /// Robot poses per "Arm.Station" key.
+        /// </summary>
+        public virtual Dictionary<string, StationPosition> StationPosition => new Dictionary<string, StationPosition>();
+
+        /// <summary>
+        /// Sets which choices the transfer dialog shows for a move that starts from this picture.
+        /// </summary>
+        protected virtual void DoWaferTransferOption(WaferTransferOption option)
+        {
+        }
+    }
+}
