@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows.Input;
 using MECF.Framework.Common.IOCore;
+using MECF.Framework.Common.OperationCenter;
 using Torrozo.Core.UI.MVVM;
 using System.Windows;
 using Torrozo.Core.Util;
@@ -268,6 +270,9 @@ namespace EfemUI.ViewModels
 
         private void PerformSetDo(string ioName)
         {
+            var item = Card2DoList.Concat(Card4DoList).Concat(PlcDoList).FirstOrDefault(x => x.Name == ioName);
+            if (item != null)
+                Singleton<InvokeClient>.Instance.Service.DoOperation("System.SetDoValue", ioName, !item.BoolValue);
         }
 
         private void SetDo()

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using Torrozo.Core.UI.MVVM;
 using Torrozo.Core.Util;
@@ -190,7 +191,9 @@ namespace Torrozo.Sorter.UI.ViewModel
 
         private void PerformSetDo(string ioName)
         {
-            
+            var item = Card2DoList.Concat(Card4DoList).FirstOrDefault(x => x.Name == ioName);
+            if (item != null)
+                Singleton<InvokeClient>.Instance.Service.DoOperation("System.SetDoValue", ioName, !item.BoolValue);
         }
 
         private void SetDo()
