@@ -13,9 +13,6 @@ using Torrozo.Sorter.UI.ViewModel;
 using Torrozo.Sorter.UI.Controls;
 using MECF.Framework.UI.Core.View.Common;
 
-// The csproj InternalsVisibleTo item is not generated while GenerateAssemblyInfo is false.
-[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("EfemUI.Tests")]
-
 namespace EfemUI.Controls
 {
     /// <summary>
