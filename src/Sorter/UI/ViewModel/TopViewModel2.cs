@@ -31,6 +31,7 @@ namespace Sorter.UI.ViewModel
         private bool _simulatorMode = false;
         //Balloon notification
         private MessageControl _balloonControl;
+        private TaskbarIcon _notifyIcon;
         private bool _logoff = false;
 
         public TopViewModel2() : base("TopViewModel2")
@@ -82,6 +83,8 @@ namespace Sorter.UI.ViewModel
          // The flag is set before Logoff is called, so events that arrive while log-off runs are
          // already blocked.
          _logoff = true;
+            // The view closes with log-off, so its poll stops with it.
+            EnableTimer(false);
 
             //logout
             Singleton<UiApplication>.Instance.Logoff();
@@ -417,10 +420,10 @@ namespace Sorter.UI.ViewModel
 
         private void ShowNotifyIcon(int time)
         {
-            // A new taskbar icon is created for every balloon. Only _balloonControl is shared
-            // between calls.
-            var nofity = new TaskbarIcon();
-            nofity.ShowCustomBalloon(_balloonControl, PopupAnimation.Slide, time);
+            // One taskbar icon shows every balloon: showing one closes the one before, which frees
+            // the shared _balloonControl for the next.
+            if (_notifyIcon == null) _notifyIcon = new TaskbarIcon();
+            _notifyIcon.ShowCustomBalloon(_balloonControl, PopupAnimation.Slide, time);
         }
 
         private void PopDialog(EventItem item)
