@@ -32,12 +32,7 @@ namespace MECF.Framework.Common.DataCenter
 
         public IQueryDataService Service
         {
-            get
-            {
-                if (_service == null || RtChannel.IsFaulted(_service))
-                    _service = RtChannel.Create<IQueryDataService>("QueryDataService");
-                return _service;
-            }
+            get { return RtChannel.Connect(ref _service, "QueryDataService"); }
             set { _service = value; }
         }
     }

@@ -22,12 +22,7 @@ namespace MECF.Framework.Common.OperationCenter
 
         public IInvokeService Service
         {
-            get
-            {
-                if (_service == null || RtChannel.IsFaulted(_service))
-                    _service = RtChannel.Create<IInvokeService>("InvokeService");
-                return _service;
-            }
+            get { return RtChannel.Connect(ref _service, "InvokeService"); }
             set { _service = value; }
         }
     }

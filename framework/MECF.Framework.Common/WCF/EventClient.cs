@@ -31,12 +31,7 @@ namespace Torrozo.Core.WCF
 
         public IEventService Service
         {
-            get
-            {
-                if (_service == null || RtChannel.IsFaulted(_service))
-                    _service = RtChannel.Create<IEventService>("EventService");
-                return _service;
-            }
+            get { return RtChannel.Connect(ref _service, "EventService"); }
             set { _service = value; }
         }
 

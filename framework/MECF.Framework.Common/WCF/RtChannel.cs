@@ -38,17 +38,15 @@ namespace Torrozo.Core.WCF
             return ConfigurationManager.AppSettings["RtServerAddress"] + serviceName;
         }
 
-        public static T Create<T>(string serviceName)
-        {
-            return new ChannelFactory<T>(CreateBinding(), new EndpointAddress(GetAddress(serviceName))).CreateChannel();
-        }
-
         /// <summary>
-        /// A channel that failed stays faulted; the client then makes a new one.
+        /// The client's channel to the service, made on first use and again after it failed (a
+        /// failed channel stays faulted).
         /// </summary>
-        public static bool IsFaulted(object channel)
+        public static T Connect<T>(ref T channel, string serviceName) where T : class
         {
-            return channel is ICommunicationObject c && c.State == CommunicationState.Faulted;
+            if (channel == null || channel is ICommunicationObject c && c.State == CommunicationState.Faulted)
+                channel = new ChannelFactory<T>(CreateBinding(), new EndpointAddress(GetAddress(serviceName))).CreateChannel();
+            return channel;
         }
 
         public static IEnumerable<Type> GetKnownTypes(ICustomAttributeProvider provider)

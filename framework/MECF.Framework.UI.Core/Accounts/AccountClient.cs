@@ -12,12 +12,7 @@ namespace MECF.Framework.UI.Core.Accounts
 
         public IAccountService Service
         {
-            get
-            {
-                if (_service == null || RtChannel.IsFaulted(_service))
-                    _service = RtChannel.Create<IAccountService>("AccountService");
-                return _service;
-            }
+            get { return RtChannel.Connect(ref _service, "AccountService"); }
             set { _service = value; }
         }
 
