@@ -184,8 +184,26 @@ namespace EfemUI.Controls
             }
         }
 
+        /// <summary>
+        /// Pressing on a slot that holds a wafer and moving drags it. The slot or station it is
+        /// dropped on writes itself into the option as the target; then the view model and, for a
+        /// station, its EFEM picture choose what the transfer dialog offers, and the dialog asks.
+        /// </summary>
         private void lbItem_PreviewMouseMove(object sender, MouseEventArgs e)
         {
+            fristwafer = (WaferPro)sender;
+            if (e.LeftButton != MouseButtonState.Pressed || fristwafer.WaferItem.Status == WaferStatus.Empty)
+                return;
+            var option = new WaferTransferOption { FromStation = fristwafer.WaferItem.Station, FromSlot = fristwafer.WaferItem.SlotID };
+            var data = new DataObject(option);
+            DragDrop.DoDragDrop(fristwafer, data, DragDropEffects.Move);
+            if (option.ToSlot == 0)
+                return;
+            WaferTransferOptionCommand.Execute(option);
+            (data.GetData(typeof(EFEMBase)) as EFEMBase)?.ApplyWaferTransferOption(option);
+            var dialog = new WaferTransferDialog(option);
+            dialog.Closing += Dialog_Closing;
+            dialog.ShowDialog();
         }
         #endregion
 
@@ -200,17 +218,32 @@ namespace EfemUI.Controls
 
         #region Drag and Drop
 
+        /// <summary>
+        /// A slot dragged from this or another carrier is dropped here: this slot becomes the
+        /// target of the drag's option, unless it is the slot the drag came from.
+        /// </summary>
         private void Slot_Drop(object sender, DragEventArgs e)
         {
+            endwafer = (WaferPro)sender;
+            var option = e.Data.GetData(typeof(WaferTransferOption)) as WaferTransferOption;
+            if (option == null || (option.FromStation == endwafer.WaferItem.Station && option.FromSlot == endwafer.WaferItem.SlotID))
+                return;
+            option.ToStation = endwafer.WaferItem.Station;
+            option.ToSlot = endwafer.WaferItem.SlotID;
         }
 
         #endregion
 
         #region wafer operation
 
+        /// <summary>
+        /// Runs the transfer when the operator closed the dialog with OK.
+        /// </summary>
         private void Dialog_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
-
+            var dialog = (WaferTransferDialog)sender;
+            if (dialog.DialogResult == true)
+                WaferTransferCommand.Execute(dialog.Option);
         }
 
         #endregion

@@ -5,6 +5,7 @@ namespace EfemUI.Controls
     using System.Windows.Controls;
     using Torrozo.Sorter.Common;
     using Torrozo.Sorter.UI.Controls;
+    using EfemUI.Dialog;
     using MECF.Framework.Common.Equipment;
 
     /// <summary>
@@ -119,7 +120,7 @@ namespace EfemUI.Controls
         /// </summary>
         public int FoupCount
         {
-            // Defaults to 8. Like SlotCount, it has no callback and is not read in this class.
+            // Defaults to 8. It has no callback and is not read in this class.
             get => (int)this.GetValue(FoupCountProperty);
             set => this.SetValue(FoupCountProperty, value);
         }
@@ -169,8 +170,7 @@ namespace EfemUI.Controls
         /// </summary>
         public int SlotCount
         {
-            // SlotCount has no change callback and this class never reads it. The number of
-            // rendered slots follows the Slots collection only.
+            // SlotCount has no change callback. The slot template hides the slots past it.
             get => (int)this.GetValue(SlotCountProperty);
             set => this.SetValue(SlotCountProperty, value);
         }
@@ -230,8 +230,7 @@ namespace EfemUI.Controls
         /// </summary>
         public System.Windows.Input.ICommand WaferTransferCommand
         {
-            // Neither transfer command is invoked in this class. Both only hold what the owner
-            // binds, and they stay null if unbound.
+            // Both transfer commands hold what the owner binds, and a wafer drag runs them.
             get => (System.Windows.Input.ICommand)this.GetValue(WaferTransferCommandProperty);
             set => this.SetValue(WaferTransferCommandProperty, value);
         }
@@ -305,6 +304,22 @@ namespace EfemUI.Controls
         /// <param name="e">.</param>
         private void lbItem_PreviewMouseMove(object sender, System.Windows.Input.MouseEventArgs e)
         {
+            // Pressing on a slot that holds a wafer and moving drags it. The slot or station it is
+            // dropped on writes itself into the option as the target; then the view model and, for
+            // a station, its EFEM picture choose what the transfer dialog offers, and it asks.
+            this.fristwafer = (WaferPro)sender;
+            if (e.LeftButton != System.Windows.Input.MouseButtonState.Pressed || this.fristwafer.WaferItem.Status == Torrozo.Core.Common.WaferStatus.Empty)
+                return;
+            var option = new WaferTransferOption { FromStation = this.fristwafer.WaferItem.Station, FromSlot = this.fristwafer.WaferItem.SlotID };
+            var data = new DataObject(option);
+            DragDrop.DoDragDrop(this.fristwafer, data, DragDropEffects.Move);
+            if (option.ToSlot == 0)
+                return;
+            this.WaferTransferOptionCommand.Execute(option);
+            (data.GetData(typeof(EFEMBase)) as EFEMBase)?.ApplyWaferTransferOption(option);
+            var dialog = new WaferTransferDialog(option);
+            dialog.Closing += this.Dialog_Closing;
+            dialog.ShowDialog();
         }
 
         /// <summary>
@@ -324,6 +339,14 @@ namespace EfemUI.Controls
         /// <param name="e">.</param>
         private void Slot_Drop(object sender, System.Windows.DragEventArgs e)
         {
+            // A slot dragged from this or another carrier becomes the target of the drag's
+            // option here, unless this is the slot the drag came from.
+            this.endwafer = (WaferPro)sender;
+            var option = e.Data.GetData(typeof(WaferTransferOption)) as WaferTransferOption;
+            if (option == null || (option.FromStation == this.endwafer.WaferItem.Station && option.FromSlot == this.endwafer.WaferItem.SlotID))
+                return;
+            option.ToStation = this.endwafer.WaferItem.Station;
+            option.ToSlot = this.endwafer.WaferItem.SlotID;
         }
 
         /// <summary>
@@ -333,6 +356,10 @@ namespace EfemUI.Controls
         /// <param name="e">.</param>
         private void Dialog_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            // The transfer runs only when the operator closed the dialog with OK.
+            var dialog = (WaferTransferDialog)sender;
+            if (dialog.DialogResult == true)
+                this.WaferTransferCommand.Execute(dialog.Option);
         }
     }
 }

@@ -8,12 +8,12 @@ namespace EfemUI.Controls
     {
         /// <summary>
         /// Returns true only while the index is below SlotCount; with SlotCount 25, indexes 0 to 24
-        /// show. Both values must be boxed ints.
+        /// show. Until both values are ints (while the bindings load) nothing is passed on.
         /// </summary>
         public object Convert(object[] values, Type targetType, object parameter, CultureInfo culture)
         {
-            var index = (int)values[0];
-            var SlotCount = (int)values[1];
+            if (!(values[0] is int index) || !(values[1] is int SlotCount))
+                return Binding.DoNothing;
             return index < SlotCount ? true : false;
         }
         public object[] ConvertBack(object value, Type[] targetTypes, object parameter, CultureInfo culture)

@@ -34,5 +34,13 @@ namespace Torrozo.Sorter.UI.Controls
         protected virtual void DoWaferTransferOption(WaferTransferOption option)
         {
         }
+
+        /// <summary>
+        /// Lets a move that ends on a station of this picture set the dialog's choices.
+        /// </summary>
+        public void ApplyWaferTransferOption(WaferTransferOption option)
+        {
+            DoWaferTransferOption(option);
+        }
     }
 }
