@@ -5,7 +5,6 @@ using MECF.Framework.Common.Equipment;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using System.Windows.Media.Animation;
 
 namespace EfemUI.Controls
@@ -19,27 +18,8 @@ namespace EfemUI.Controls
         {
             InitializeComponent();
             AllowDrop = true;
-            Drop += Buffer_Drop;
-        }
-
-        /// <summary>
-        /// A slot dragged from a carrier is dropped on this buffer: the drag's option gets this
-        /// station and the slot dropped on (slot 1 when the drop is not on a slot) as its target,
-        /// and the drag data the EFEM picture that holds it; the slot control that started the drag
-        /// goes on from there.
-        /// </summary>
-        private void Buffer_Drop(object sender, DragEventArgs e)
-        {
-            var option = e.Data.GetData(typeof(WaferTransferOption)) as WaferTransferOption;
-            if (option == null)
-                return;
-            option.ToStation = Station;
-            option.ToSlot = (e.OriginalSource as FrameworkElement)?.DataContext is WaferInfo wafer ? wafer.SlotID : 1;
-            DependencyObject picture = this;
-            while (picture != null && !(picture is EFEMBase))
-                picture = VisualTreeHelper.GetParent(picture);
-            if (picture != null)
-                e.Data.SetData(typeof(EFEMBase), picture);
+            // A slot dragged onto this buffer makes it the target, at the slot dropped on (else 1).
+            Drop += (s, e) => WaferDrag.DropOnStation(this, Station, (e.OriginalSource as FrameworkElement)?.DataContext is WaferInfo wafer ? wafer.SlotID : 1, e);
         }
 
 

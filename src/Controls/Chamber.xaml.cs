@@ -1,9 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using System.Windows.Media;
 using Torrozo.Core.Common;
-using Torrozo.Sorter.UI.Controls;
 using MECF.Framework.Common.Equipment;
 
 namespace EfemUI.Controls
@@ -20,26 +18,8 @@ namespace EfemUI.Controls
             InitializeComponent();
             root.DataContext = this;
             AllowDrop = true;
-            Drop += Chamber_Drop;
-        }
-
-        /// <summary>
-        /// A slot dragged from a carrier is dropped on this station: the drag's option gets this
-        /// station and slot 1 as its target, and the drag data the EFEM picture that holds it; the
-        /// slot control that started the drag goes on from there.
-        /// </summary>
-        private void Chamber_Drop(object sender, DragEventArgs e)
-        {
-            var option = e.Data.GetData(typeof(WaferTransferOption)) as WaferTransferOption;
-            if (option == null)
-                return;
-            option.ToStation = Station;
-            option.ToSlot = 1;
-            DependencyObject picture = this;
-            while (picture != null && !(picture is EFEMBase))
-                picture = VisualTreeHelper.GetParent(picture);
-            if (picture != null)
-                e.Data.SetData(typeof(EFEMBase), picture);
+            // A slot dragged onto this station makes it the target, slot 1.
+            Drop += (s, e) => WaferDrag.DropOnStation(this, Station, 1, e);
         }
         #region IsEnableTextMenu
 

@@ -174,18 +174,8 @@ namespace EfemUI.Controls
         private void lbItem_PreviewMouseMove(object sender, MouseEventArgs e)
         {
             fristwafer = (WaferPro)sender;
-            if (e.LeftButton != MouseButtonState.Pressed || fristwafer.WaferItem.Status == WaferStatus.Empty)
-                return;
-            var option = new WaferTransferOption { FromStation = fristwafer.WaferItem.Station, FromSlot = fristwafer.WaferItem.SlotID };
-            var data = new DataObject(option);
-            DragDrop.DoDragDrop(fristwafer, data, DragDropEffects.Move);
-            if (option.ToSlot == 0)
-                return;
-            WaferTransferOptionCommand.Execute(option);
-            (data.GetData(typeof(EFEMBase)) as EFEMBase)?.ApplyWaferTransferOption(option);
-            var dialog = new WaferTransferDialog(option);
-            dialog.Closing += Dialog_Closing;
-            dialog.ShowDialog();
+            if (e.LeftButton == MouseButtonState.Pressed && fristwafer.WaferItem.Status != WaferStatus.Empty)
+                WaferDrag.Start(fristwafer, WaferTransferOptionCommand, Dialog_Closing);
         }
 
         private void UserControl_PreviewKeyDown(object sender, KeyEventArgs e)
@@ -202,11 +192,7 @@ namespace EfemUI.Controls
         private void Slot_Drop(object sender, DragEventArgs e)
         {
             endwafer = (WaferPro)sender;
-            var option = e.Data.GetData(typeof(WaferTransferOption)) as WaferTransferOption;
-            if (option == null || (option.FromStation == endwafer.WaferItem.Station && option.FromSlot == endwafer.WaferItem.SlotID))
-                return;
-            option.ToStation = endwafer.WaferItem.Station;
-            option.ToSlot = endwafer.WaferItem.SlotID;
+            WaferDrag.DropOnSlot(endwafer, e);
         }
 
         /// <summary>

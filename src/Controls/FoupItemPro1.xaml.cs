@@ -192,18 +192,8 @@ namespace EfemUI.Controls
         private void lbItem_PreviewMouseMove(object sender, MouseEventArgs e)
         {
             fristwafer = (WaferPro)sender;
-            if (e.LeftButton != MouseButtonState.Pressed || fristwafer.WaferItem.Status == WaferStatus.Empty)
-                return;
-            var option = new WaferTransferOption { FromStation = fristwafer.WaferItem.Station, FromSlot = fristwafer.WaferItem.SlotID };
-            var data = new DataObject(option);
-            DragDrop.DoDragDrop(fristwafer, data, DragDropEffects.Move);
-            if (option.ToSlot == 0)
-                return;
-            WaferTransferOptionCommand.Execute(option);
-            (data.GetData(typeof(EFEMBase)) as EFEMBase)?.ApplyWaferTransferOption(option);
-            var dialog = new WaferTransferDialog(option);
-            dialog.Closing += Dialog_Closing;
-            dialog.ShowDialog();
+            if (e.LeftButton == MouseButtonState.Pressed && fristwafer.WaferItem.Status != WaferStatus.Empty)
+                WaferDrag.Start(fristwafer, WaferTransferOptionCommand, Dialog_Closing);
         }
         #endregion
 
@@ -225,11 +215,7 @@ namespace EfemUI.Controls
         private void Slot_Drop(object sender, DragEventArgs e)
         {
             endwafer = (WaferPro)sender;
-            var option = e.Data.GetData(typeof(WaferTransferOption)) as WaferTransferOption;
-            if (option == null || (option.FromStation == endwafer.WaferItem.Station && option.FromSlot == endwafer.WaferItem.SlotID))
-                return;
-            option.ToStation = endwafer.WaferItem.Station;
-            option.ToSlot = endwafer.WaferItem.SlotID;
+            WaferDrag.DropOnSlot(endwafer, e);
         }
 
         #endregion

@@ -308,18 +308,8 @@ namespace EfemUI.Controls
             // dropped on writes itself into the option as the target; then the view model and, for
             // a station, its EFEM picture choose what the transfer dialog offers, and it asks.
             this.fristwafer = (WaferPro)sender;
-            if (e.LeftButton != System.Windows.Input.MouseButtonState.Pressed || this.fristwafer.WaferItem.Status == Torrozo.Core.Common.WaferStatus.Empty)
-                return;
-            var option = new WaferTransferOption { FromStation = this.fristwafer.WaferItem.Station, FromSlot = this.fristwafer.WaferItem.SlotID };
-            var data = new DataObject(option);
-            DragDrop.DoDragDrop(this.fristwafer, data, DragDropEffects.Move);
-            if (option.ToSlot == 0)
-                return;
-            this.WaferTransferOptionCommand.Execute(option);
-            (data.GetData(typeof(EFEMBase)) as EFEMBase)?.ApplyWaferTransferOption(option);
-            var dialog = new WaferTransferDialog(option);
-            dialog.Closing += this.Dialog_Closing;
-            dialog.ShowDialog();
+            if (e.LeftButton == System.Windows.Input.MouseButtonState.Pressed && this.fristwafer.WaferItem.Status != Torrozo.Core.Common.WaferStatus.Empty)
+                WaferDrag.Start(this.fristwafer, this.WaferTransferOptionCommand, this.Dialog_Closing);
         }
 
         /// <summary>
@@ -342,11 +332,7 @@ namespace EfemUI.Controls
             // A slot dragged from this or another carrier becomes the target of the drag's
             // option here, unless this is the slot the drag came from.
             this.endwafer = (WaferPro)sender;
-            var option = e.Data.GetData(typeof(WaferTransferOption)) as WaferTransferOption;
-            if (option == null || (option.FromStation == this.endwafer.WaferItem.Station && option.FromSlot == this.endwafer.WaferItem.SlotID))
-                return;
-            option.ToStation = this.endwafer.WaferItem.Station;
-            option.ToSlot = this.endwafer.WaferItem.SlotID;
+            WaferDrag.DropOnSlot(this.endwafer, e);
         }
 
         /// <summary>
