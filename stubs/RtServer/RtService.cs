@@ -79,6 +79,7 @@ namespace RtServer
                 };
             }
             _accounts = root.Elements("Account").ToList();
+            Log(EventLevel.Info, "RT stand-in started", EventType.PopUIMessage);
         }
 
         private static object Parse(string type, string value)
@@ -99,12 +100,12 @@ namespace RtServer
         }
 
         /// <summary>
-        /// Prints the text and queues it as a LogEvent for GetEvents.
+        /// Prints the text and queues it as an event of the given type (a LogEvent by default) for GetEvents.
         /// </summary>
-        private void Log(EventLevel level, string text)
+        private void Log(EventLevel level, string text, EventType type = EventType.LogEvent)
         {
             Console.WriteLine(DateTime.Now.ToString("HH:mm:ss ") + text);
-            _events.Add(new EventItem { Id = _events.Count + 1, Type = EventType.LogEvent, Level = level, Description = text, OccuringTime = DateTime.Now });
+            _events.Add(new EventItem { Id = _events.Count + 1, Type = type, Level = level, Description = text, OccuringTime = DateTime.Now });
         }
 
         public void DoOperation(string operation, params object[] args)
@@ -128,11 +129,39 @@ namespace RtServer
                         var item = _data.Values.OfType<List<NotifiableIoItem>>().SelectMany(list => list).First(io => io.Name == args[0].ToString());
                         item.BoolValue = Convert.ToBoolean(args[1]);
                         break;
+                    case "System.SetSlot13":
+                    case "System.SetSlot25":
+                        _data[args[0] + ".ValidSlotsNumber"] = int.Parse(operation.Substring("System.SetSlot".Length));
+                        break;
+                    case "System.SetWaferSize3":
+                    case "System.SetWaferSize4":
+                    case "System.SetWaferSize6":
+                    case "System.SetWaferSize8":
+                        _data[args[0] + ".WaferSizeInfo"] = _data[args[0] + ".WaferSize"] = operation.Substring("System.SetWaferSize".Length);
+                        break;
+                    case "System.SetWaferThick":
+                    case "System.SetWaferThin":
+                        _data[args[0] + ".WaferThickness"] = operation.Substring("System.SetWafer".Length);
+                        break;
+                    case "FFU.SetSpeed":
+                        _data["FFU.FFU1Speed"] = int.Parse(args[0].ToString(), CultureInfo.InvariantCulture);
+                        break;
+                    case "System.ClearEventLogEnable":
+                        _data["System.ClearEventLogEnable"] = false;
+                        break;
+                    default:
+                        // "<LP>.SetInfoPadIndex" (type id) and "<LP>.WriteCarrierIDByIndex" (index, text)
+                        var port = operation.Split('.')[0];
+                        if (operation.EndsWith(".SetInfoPadIndex"))
+                            _data[port + ".InfoPadCarrierTypeInformation"] = ((Tuple<int, string>[])_data[port + ".ValidCarrierTypeList"]).First(t => t.Item1 == Convert.ToInt32(args[0])).Item2;
+                        else if (operation.EndsWith(".WriteCarrierIDByIndex"))
+                            _data[port + ".CarrierId"] = args[1].ToString();
+                        break;
                 }
             }
             catch (Exception ex)
             {
-                Log(EventLevel.Warning, operation + " failed: " + ex.Message);
+                Log(EventLevel.Warning, operation + " failed: " + ex.Message, EventType.PopMessageBox);
             }
         }
 
