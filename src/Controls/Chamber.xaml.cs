@@ -1,8 +1,10 @@
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using Torrozo.Core.Common;
 using MECF.Framework.Common.Equipment;
+using EfemUI.Dialog;
 
 namespace EfemUI.Controls
 {
@@ -20,6 +22,22 @@ namespace EfemUI.Controls
             AllowDrop = true;
             // A slot dragged onto this station makes it the target, slot 1.
             Drop += (s, e) => WaferDrag.DropOnStation(this, Station, 1, e);
+            // Pressing on the station's wafer and moving drags it, as from a slot.
+            MouseMove += (s, e) =>
+            {
+                if (e.LeftButton == MouseButtonState.Pressed && Wafer != null && Wafer.Status != WaferStatus.Empty && WaferTransferOptionCommand != null)
+                    WaferDrag.Start(this, Wafer, WaferTransferOptionCommand, Dialog_Closing);
+            };
+        }
+
+        /// <summary>
+        /// Runs the transfer when the operator closed the dialog with OK.
+        /// </summary>
+        private void Dialog_Closing(object sender, CancelEventArgs e)
+        {
+            var dialog = (WaferTransferDialog)sender;
+            if (dialog.DialogResult == true)
+                WaferTransferCommand.Execute(dialog.Option);
         }
         #region IsEnableTextMenu
 

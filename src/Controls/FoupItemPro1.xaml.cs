@@ -193,7 +193,7 @@ namespace EfemUI.Controls
         {
             fristwafer = (WaferPro)sender;
             if (e.LeftButton == MouseButtonState.Pressed && fristwafer.WaferItem.Status != WaferStatus.Empty)
-                WaferDrag.Start(fristwafer, WaferTransferOptionCommand, Dialog_Closing);
+                WaferDrag.Start(fristwafer, fristwafer.WaferItem, WaferTransferOptionCommand, Dialog_Closing);
         }
         #endregion
 

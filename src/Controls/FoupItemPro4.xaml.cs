@@ -309,7 +309,7 @@ namespace EfemUI.Controls
             // a station, its EFEM picture choose what the transfer dialog offers, and it asks.
             this.fristwafer = (WaferPro)sender;
             if (e.LeftButton == System.Windows.Input.MouseButtonState.Pressed && this.fristwafer.WaferItem.Status != Torrozo.Core.Common.WaferStatus.Empty)
-                WaferDrag.Start(this.fristwafer, this.WaferTransferOptionCommand, this.Dialog_Closing);
+                WaferDrag.Start(this.fristwafer, this.fristwafer.WaferItem, this.WaferTransferOptionCommand, this.Dialog_Closing);
         }
 
         /// <summary>

@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Controls;
+using Torrozo.Core.Common;
+using Torrozo.Core.Util;
 using Torrozo.Sorter.UI.ViewModel;
 
 namespace Torrozo.Sorter.UI.Controls
@@ -22,6 +24,12 @@ namespace Torrozo.Sorter.UI.Controls
         {
             PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
         }
+
+        /// <summary>
+        /// The wafers on the robot's blades: slot 1 on blade 1, slot 2 on blade 2.
+        /// </summary>
+        [Subscription("ModuleWaferList", "Robot")]
+        public WaferInfo[] RobotWafers { get; set; }
 
         /// <summary>
         /// Robot poses per "Arm.Station" key.
