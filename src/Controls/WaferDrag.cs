@@ -10,8 +10,9 @@ using Torrozo.Sorter.UI.Controls;
 namespace EfemUI.Controls
 {
     /// <summary>
-    /// The wafer drag of the slot controls and station tiles: the drag carries a WaferTransferOption, and the slot or
-    /// station it is dropped on writes itself into the option as the target.
+    /// The wafer drag of the slot controls and station tiles: the drag carries a
+    /// WaferTransferOption, and the slot or station it is dropped on writes itself into the option
+    /// as the target.
     /// </summary>
     internal static class WaferDrag
     {

@@ -100,7 +100,8 @@ namespace RtServer
         }
 
         /// <summary>
-        /// Prints the text and queues it as an event of the given type (a LogEvent by default) for GetEvents.
+        /// Prints the text and queues it for GetEvents as an event of the given type, a LogEvent by
+        /// default.
         /// </summary>
         private void Log(EventLevel level, string text, EventType type = EventType.LogEvent)
         {
