@@ -74,7 +74,7 @@ namespace EfemUI.Controls
         }
 
         public static readonly DependencyProperty RotateAngleProperty =
-            DependencyProperty.Register("RotateAngel", typeof(int), typeof(AtmRobot), new PropertyMetadata(0));
+            DependencyProperty.Register("RotateAngle", typeof(int), typeof(AtmRobot), new PropertyMetadata(0));
 
         public ModuleName Station
         {
@@ -184,11 +184,16 @@ namespace EfemUI.Controls
         void Queue_StatusUpdated(object sender, StatusUpdateArgs e)
         {
             var TargetPosition = (string)e.Parameter.Target;
+            // CurrentPosition is read and written on the UI thread only, where menu moves and
+            // the animation steps also set it.
+            string current = null;
+            this.Invoke(() => current = CurrentPosition);
 
-            LogMsg(string.Format("Target: {0} - {1}", CurrentPosition,TargetPosition));
+            LogMsg(string.Format("Target: {0} - {1}", current,TargetPosition));
 
 
             AutoResetEvent nextEvent = new AutoResetEvent(false);
+            bool timedOut = false;
             Action next =
                 () =>
                 {
@@ -200,6 +205,8 @@ namespace EfemUI.Controls
                 {                    
                     if (!nextEvent.WaitOne(AnimationTimeout))
                     {
+                        // The animation may still finish and set the event, so it is not disposed.
+                        timedOut = true;
                         LogMsg("Aniamtion time out!");
                     }
                 };
@@ -210,11 +217,11 @@ namespace EfemUI.Controls
                 {
                     // Runs even after a timeout, so the queue always moves on and the position is
                     // taken as reached.
-                    CurrentPosition = TargetPosition;
+                    this.Invoke(() => CurrentPosition = TargetPosition);
                     e.Event.Set();
                 };      
 
-            if (CurrentPosition != TargetPosition)
+            if (current != TargetPosition)
             {
                 // Dispatcher.Invoke returns once the animations have started, not when they
                 // finish. The wait below covers the rest.
@@ -222,6 +229,7 @@ namespace EfemUI.Controls
                 wait();                
             }
             complete();
+            if (!timedOut) nextEvent.Dispose();
         }
 
         /// <summary>
@@ -348,15 +356,15 @@ namespace EfemUI.Controls
         public ICommand MoveCommand => new DelegateCommand<string>(this.MoveTo);
 
         /// <summary>
-        /// Expects a non-null dictionary. Builds one menu item per key, and the key serves as both
-        /// header and move target.
+        /// Builds one menu item per key, and the key serves as both header and move target. A null
+        /// dictionary leaves no menu.
         /// </summary>
         private static void StationPositionChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var self = (d as AtmRobot);
             var s = (Dictionary<string, StationPosition>)e.NewValue;
 
-            self.Menu = s.Select(x => new MenuItem { Header = x.Key, Command = self.MoveCommand, CommandParameter = x.Key }).ToList();
+            self.Menu = s?.Select(x => new MenuItem { Header = x.Key, Command = self.MoveCommand, CommandParameter = x.Key }).ToList();
 
         }
 

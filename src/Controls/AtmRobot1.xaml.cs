@@ -84,7 +84,7 @@ namespace EfemUI.Controls
         private string CurrentPosition { get; set; }
 
         public static readonly DependencyProperty RotateAngleProperty =
-            DependencyProperty.Register("RotateAngel", typeof(int), typeof(AtmRobot1), new PropertyMetadata(0));
+            DependencyProperty.Register("RotateAngle", typeof(int), typeof(AtmRobot1), new PropertyMetadata(0));
 
         public static readonly DependencyProperty StationProperty =
             DependencyProperty.Register("Station", typeof(MECF.Framework.Common.Equipment.ModuleName), typeof(AtmRobot1), new PropertyMetadata(MECF.Framework.Common.Equipment.ModuleName.Efem));
@@ -142,8 +142,9 @@ namespace EfemUI.Controls
         {
             AtmRobot1 self = (AtmRobot1)d;
             var stations = (Dictionary<string, Torrozo.Sorter.UI.Controls.StationPosition>)e.NewValue;
-            // One menu item per station key, each passing its key to MoveTo.
-            self.Menu =
+            // One menu item per station key, each passing its key to MoveTo; a null dictionary
+            // leaves no menu.
+            self.Menu = stations == null ? null :
                     (from x in stations select new MenuItem() { Header = x.Key, Command = self.MoveCommand, CommandParameter = x.Key }).ToList();
         }
 
@@ -198,17 +199,24 @@ namespace EfemUI.Controls
         private void Queue_StatusUpdated(object sender, Torrozo.Sorter.UI.Controls.Common.StatusUpdateArgs e)
         {
             string TargetPosition = e.Parameter.Target;
-            LogMsg(string.Format("Target: {0} - {1}", this.CurrentPosition, TargetPosition));
+            // CurrentPosition is read and written on the UI thread only, where menu moves and
+            // the animation steps also set it.
+            string current = null;
+            this.Invoke(new Action(() => current = this.CurrentPosition));
+            LogMsg(string.Format("Target: {0} - {1}", current, TargetPosition));
 
             // The queue thread blocks on this event while the dispatcher runs the animation.
             // MoveRobot's final callback signals it, and after AnimationTimeout (3000 ms) the wait
             // gives up and the step ends anyway.
             AutoResetEvent nextEvent = new AutoResetEvent(false);
+            bool timedOut = false;
             Action next = () => { nextEvent.Set(); };
             Action wait = new Action(() =>
             {
                 if (!nextEvent.WaitOne(AnimationTimeout))
                 {
+                    // The animation may still finish and set the event, so it is not disposed.
+                    timedOut = true;
                     LogMsg("Aniamtion time out!");
                 }
             });
@@ -216,13 +224,13 @@ namespace EfemUI.Controls
             Action finish =
                 new Action(() =>
                 {
-                    this.CurrentPosition = TargetPosition;
+                    this.Invoke(new Action(() => this.CurrentPosition = TargetPosition));
                     e.Event.Set();
                 });
 
             // OnRender enqueues MoveInfo.BladeTarget on every render, so the same target arrives
             // repeatedly. Equal positions are skipped here instead of being replayed.
-            bool needMove = CurrentPosition != TargetPosition; // Avoid the OnRender when back to the original point.
+            bool needMove = current != TargetPosition; // Avoid the OnRender when back to the original point.
             if (needMove)
             {
                 this.Invoke(new Action(() => this.MoveRobot(TargetPosition, next)));
@@ -233,6 +241,7 @@ namespace EfemUI.Controls
             // and the queue never stalls. CurrentPosition takes the target even if the animation
             // did not finish.
             finish();
+            if (!timedOut) nextEvent.Dispose();
         }
 
         /// <summary>

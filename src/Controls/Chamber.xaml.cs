@@ -128,7 +128,7 @@ namespace EfemUI.Controls
         }
         public bool Enable
         {
-            get => Disable;
+            get => !Disable;
         }
     }
 }

@@ -214,12 +214,12 @@ namespace EfemUI.Controls
             Singleton<InvokeClient>.Instance.Service.DoOperation(LoadPortModuleName + ".LoadportExecuteCommand", param);
         }
         /// <summary>
-        /// This only acts when the control's own DataContext is a NewE84InfoViewModel. Otherwise
-        /// the null-conditional call does nothing.
+        /// The control's own view model polls while the control is visible. The inherited
+        /// DataContext is the page's view model, not this one.
         /// </summary>
         private void E84Info_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            (DataContext as NewE84InfoViewModel)?.EnableTimer(IsVisible);
+            this._e84InfoViewModel.EnableTimer(IsVisible);
         }
     }
 

@@ -94,6 +94,7 @@ namespace EfemUI.Views
                         userControl.PLEnableAutoCarrierIdRead.ScSetPoint = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigSetPoint.LoadPort_LP1_EnableAutoCarrierIdRead;
                         userControl.PLDefaultPage.ScFeedback = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigFeedback.LoadPort_LP1_DefaultPage;
                         userControl.PLDefaultPage.ScSetPoint = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigSetPoint.LoadPort_LP1_DefaultPage;
+                        (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigChanged -= new NewE84InfoViewModel.ConfigChangedHandle(this.E84View_ConfigChanged1);
                         (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigChanged += new NewE84InfoViewModel.ConfigChangedHandle(this.E84View_ConfigChanged1);
                         break;
                     case "LP2":
@@ -107,6 +108,7 @@ namespace EfemUI.Views
                         userControl.PLEnableAutoCarrierIdRead.ScSetPoint = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigSetPoint.LoadPort_LP2_EnableAutoCarrierIdRead;
                         userControl.PLDefaultPage.ScFeedback = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigFeedback.LoadPort_LP2_DefaultPage;
                         userControl.PLDefaultPage.ScSetPoint = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigSetPoint.LoadPort_LP2_DefaultPage;
+                        (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigChanged -= new NewE84InfoViewModel.ConfigChangedHandle(this.E84View_ConfigChanged);
                         (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigChanged += new NewE84InfoViewModel.ConfigChangedHandle(this.E84View_ConfigChanged);
                         break;
                     case "LP3":
@@ -120,6 +122,7 @@ namespace EfemUI.Views
                         userControl.PLEnableAutoCarrierIdRead.ScSetPoint = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigSetPoint.LoadPort_LP3_EnableAutoCarrierIdRead;
                         userControl.PLDefaultPage.ScFeedback = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigFeedback.LoadPort_LP3_DefaultPage;
                         userControl.PLDefaultPage.ScSetPoint = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigSetPoint.LoadPort_LP3_DefaultPage;
+                        (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigChanged -= new NewE84InfoViewModel.ConfigChangedHandle(this.E84View_ConfigChanged2);
                         (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigChanged += new NewE84InfoViewModel.ConfigChangedHandle(this.E84View_ConfigChanged2);
                         break;
                     case "LP4":
@@ -133,6 +136,7 @@ namespace EfemUI.Views
                         userControl.PLEnableAutoCarrierIdRead.ScSetPoint = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigSetPoint.LoadPort_LP4_EnableAutoCarrierIdRead;
                         userControl.PLDefaultPage.ScFeedback = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigFeedback.LoadPort_LP4_DefaultPage;
                         userControl.PLDefaultPage.ScSetPoint = (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigSetPoint.LoadPort_LP4_DefaultPage;
+                        (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigChanged -= new NewE84InfoViewModel.ConfigChangedHandle(this.E84View_ConfigChanged3);
                         (userControl.ConfigBorder.DataContext as NewE84InfoViewModel).ConfigChanged += new NewE84InfoViewModel.ConfigChangedHandle(this.E84View_ConfigChanged3);
                         break;
                 }
@@ -273,7 +277,7 @@ namespace EfemUI.Views
 
         /// <summary>
         /// Wiring waits for Loaded because the tabs and their view models must exist first. Each
-        /// Loaded event runs the wiring again, including the event subscriptions.
+        /// Loaded event runs the wiring again; each event subscription replaces the one before.
         /// </summary>
         private void E84Info_Loaded(object sender, RoutedEventArgs e)
         {

@@ -51,6 +51,7 @@ namespace Torrozo.Sorter.UI.Controls.Common
                     continue;
                 handler(this, args);
                 args.Event.WaitOne();
+                args.Event.Dispose();
             }
         }
     }

@@ -83,8 +83,9 @@ namespace Sorter.UI.ViewModel
          // The flag is set before Logoff is called, so events that arrive while log-off runs are
          // already blocked.
          _logoff = true;
-            // The view closes with log-off, so its poll stops with it.
+            // The view closes with log-off, so its poll stops with it and its taskbar icon goes.
             EnableTimer(false);
+            _notifyIcon?.Dispose();
 
             //logout
             Singleton<UiApplication>.Instance.Logoff();
@@ -124,13 +125,12 @@ namespace Sorter.UI.ViewModel
         {
             get
             {
-                // Every backside state, including BACKSIDEERROR, shows green. Only the front
-                // aborted and front error states show red, and any unlisted state shows Goldenrod.
+                // The front aborted and both error states show red, the other backside states
+                // green, and any unlisted state shows Goldenrod.
                 switch (RoutManagerState)
                 {
                     //BackSide
                     case (int)RtState.BACKSIDEHOMING:
-                    case (int)RtState.BACKSIDEERROR:
                     case (int)RtState.BACKSIDEINIT:
                     case (int)RtState.BACKSIDERUNNING:
                     case (int)RtState.BACKSIDEWAITING:
@@ -143,6 +143,7 @@ namespace Sorter.UI.ViewModel
                     //Front
                     case (int)RtState.FRONTABORTED:
                     case (int)RtState.FRONTERROR:
+                    case (int)RtState.BACKSIDEERROR:
                         return "Red";
 
                     case (int)RtState.FRONTHOMING:

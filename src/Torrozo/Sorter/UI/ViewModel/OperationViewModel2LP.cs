@@ -301,20 +301,18 @@ namespace Torrozo.Sorter.UI.ViewModel
         {
             // Buffer slots arrive in the opposite order from how they are drawn, so the array is
             // always reversed here, unlike UpdateWafers, which reverses only when
-            // IsSlotShowOpposite is false. A null source array throws on Reverse.
+            // IsSlotShowOpposite is false. A null source array (no data yet) is skipped.
+            if (sourceWaferInfos == null) return;
             WaferInfo[] wfers = UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
-            // The first update stores the array itself. Later updates copy into the existing
-            // WaferInfo objects one by one, so bindings that hold those objects keep working and
-            // see the changes.
-            if (this.BufferList[index].WaferInfos == null)
+            // The first update, or one with another slot count, stores the array itself. Later
+            // updates copy into the existing WaferInfo objects one by one, so bindings that hold
+            // those objects keep working and see the changes.
+            if (this.BufferList[index].WaferInfos?.Length != wfers.Length)
             {
                 this.BufferList[index].WaferInfos = wfers;
             }
             else
             {
-                // The loop length is the stored array's length. If a later update brings fewer
-                // wafers than the first one, wfers[i] goes out of range. If it brings more, the
-                // extra wafers are dropped.
                 for (int i = 0; i < this.BufferList[index].WaferInfos.Length; i++)
                 {
                     this.BufferList[index].WaferInfos[i].Update(wfers[i]);
@@ -510,9 +508,9 @@ namespace Torrozo.Sorter.UI.ViewModel
             WaferInfo[] wafers = IsSlotShowOpposite
                 ? UpdateWaferInfo(sourceWaferInfos)
                 : UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
-            // As with the buffers, the array is assigned once and then updated in place. Its
-            // length is fixed by the first update, and a shorter later array throws.
-            if (this.FoupList[index].WaferInfos == null)
+            // As with the buffers, the array is assigned once per slot count and then updated in
+            // place.
+            if (this.FoupList[index].WaferInfos?.Length != wafers.Length)
             {
                 this.FoupList[index].WaferInfos = wafers;
             }

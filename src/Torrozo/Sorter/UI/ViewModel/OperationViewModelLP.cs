@@ -259,21 +259,21 @@ namespace Torrozo.Sorter.UI.ViewModel
 
         /// <summary>
         /// Buffer wafers are always reversed, unlike the load port, so the top slot shows first
-        /// regardless of IsSlotShowOpposite.
+        /// regardless of IsSlotShowOpposite. A null list (no data yet) is skipped.
         /// </summary>
         private void UpdateBufferWafers(WaferInfo[] sourceWaferInfos, int index)
         {
+            if (sourceWaferInfos == null) return;
             WaferInfo[] waferInfo = UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
-            if (BufferList[index].WaferInfos == null)
+            if (BufferList[index].WaferInfos?.Length != waferInfo.Length)
             {
-                // The first update adopts the new array; later updates copy into the existing
-                // WaferInfo objects so bound controls keep their references.
+                // The first update, or one with another slot count, adopts the new array; later
+                // updates copy into the existing WaferInfo objects so bound controls keep their
+                // references.
                 BufferList[index].WaferInfos = waferInfo;
             }
             else
             {
-                // Loops over the existing length, so an incoming list shorter than the first one
-                // throws, and a longer one has its extra entries dropped.
                 for (int i = 0; i < BufferList[index].WaferInfos.Length; i++)
                 {
                     BufferList[index].WaferInfos[i].Update(waferInfo[i]);
@@ -472,9 +472,8 @@ namespace Torrozo.Sorter.UI.ViewModel
             WaferInfo[] waferInfo = IsSlotShowOpposite
                 ? UpdateWaferInfo(sourceWaferInfos)
                 : UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
-            // Same in-place update as the buffers: later lists must be at least as long as the
-            // first, or the loop throws.
-            if (FoupList[index].WaferInfos == null)
+            // Same in-place update as the buffers while the slot count stays the same.
+            if (FoupList[index].WaferInfos?.Length != waferInfo.Length)
             {
                 FoupList[index].WaferInfos = waferInfo;
             }

@@ -470,15 +470,15 @@ namespace Torrozo.Sorter.UI.ViewModel
         /// Pushes a buffer station's wafer list into BufferList at the given index (0 = Buffer, 1 =
         /// Buffer1, 2 = Buffer2). Slot order follows IsSlotShowOpposite the same way as
         /// UpdateWafers. The first non-null list becomes the array the view binds to; later lists
-        /// are copied slot by slot into those same objects.
+        /// of the same slot count are copied slot by slot into those same objects.
         /// </summary>
         private void UpdateBufferWafers(WaferInfo[] sourceWaferInfos, int index)
         {
+            // A null list from the subscription (no data yet) is skipped, as in UpdateWafers.
+            if (sourceWaferInfos == null) return;
             WaferInfo[] coolingWaferInfos;
             if (IsSlotShowOpposite)
             {
-                // Unlike UpdateWafers there is no null check here, so a null list from the
-                // subscription reaches ToArray or Reverse directly.
                 coolingWaferInfos = UpdateWaferInfo(sourceWaferInfos.ToArray());
             }
             else
@@ -504,14 +504,13 @@ namespace Torrozo.Sorter.UI.ViewModel
             {
                 BufferList[index].IsShow = Buffer2Enable;
             }
-            if (BufferList[index].WaferInfos == null)
+            // A list with another slot count replaces the array.
+            if (BufferList[index].WaferInfos?.Length != coolingWaferInfos.Length)
             {
                 BufferList[index].WaferInfos = coolingWaferInfos;
             }
             else
             {
-                // The existing array sets the slot count; a shorter incoming list would overrun
-                // coolingWaferInfos.
                 for (int i = 0; i < BufferList[index].WaferInfos.Length; i++)
                 {
                     BufferList[index].WaferInfos[i].Update(coolingWaferInfos[i]);
@@ -725,8 +724,8 @@ namespace Torrozo.Sorter.UI.ViewModel
         /// <summary>
         /// Mirrors UpdateBufferWafers for the load port. When IsSlotShowOpposite is false the
         /// incoming slots are reversed before display, so the last source slot is drawn first; when
-        /// true they keep source order. Both branches refresh existing WaferInfo objects in place
-        /// rather than replacing the array, so bindings already attached to each slot keep working.
+        /// true they keep source order. While the slot count stays the same, both branches refresh
+        /// existing WaferInfo objects in place, so bindings already attached to each slot keep working.
         /// </summary>
         public override void UpdateWafers(WaferInfo[] sourceWaferInfos,int index)
         {
@@ -743,15 +742,13 @@ namespace Torrozo.Sorter.UI.ViewModel
                     FoupList[index].IsShow = LP1Enable;
                 }
 
-                if (FoupList[index].WaferInfos == null)
+                // A list with another slot count replaces the array.
+                if (FoupList[index].WaferInfos?.Length != coolingWaferInfos.Length)
                 {
                     FoupList[index].WaferInfos = coolingWaferInfos;
                 }
                 else
                 {
-                    // The loop length comes from the existing array, so the incoming array must
-                    // hold at least as many slots as the first one assigned, or indexing
-                    // coolingWaferInfos throws.
                     for (int i = 0; i < FoupList[index].WaferInfos.Length; i++)
                     {
                         FoupList[index].WaferInfos[i].Update(coolingWaferInfos[i]);
@@ -767,7 +764,7 @@ namespace Torrozo.Sorter.UI.ViewModel
                     FoupList[index].IsShow = LP1Enable;
                 }
 
-                if (FoupList[index].WaferInfos == null)
+                if (FoupList[index].WaferInfos?.Length != coolingWaferInfos.Length)
                 {
                     FoupList[index].WaferInfos = coolingWaferInfos;
                 }
