@@ -183,7 +183,7 @@ namespace EfemUI.Controls
         /// </summary>
         void Queue_StatusUpdated(object sender, StatusUpdateArgs e)
         {
-            var TargetPosition = (string)e.Parameter.Target;
+            var TargetPosition = e.Parameter.Target;
             // CurrentPosition is read and written on the UI thread only, where menu moves and
             // the animation steps also set it.
             string current = null;
@@ -256,20 +256,20 @@ namespace EfemUI.Controls
         private void MoveToStart(string station, Action onComplete =null)
         {
             // Both arms are always posed. The other arm's key comes from swapping the prefix, so
-            // "ArmB.LP1" reads "ArmA.LP1" and "ArmB.LP1"; both keys must exist. targetArm always
+            // "ArmB.LP1" reads "ArmA.LP1" and "ArmB.LP1"; both keys must exist. armAPose always
             // holds the ArmA entry.
-            var targetArm = station.Contains("ArmA") ? StationPosition[station] : StationPosition[station.Replace("ArmB", "ArmA")];
-            var dualArm = station.Contains("ArmB") ? StationPosition[station] : StationPosition[station.Replace("ArmA", "ArmB")];
+            var armAPose = station.Contains("ArmA") ? StationPosition[station] : StationPosition[station.Replace("ArmB", "ArmA")];
+            var armBPose = station.Contains("ArmB") ? StationPosition[station] : StationPosition[station.Replace("ArmA", "ArmB")];
 
             // Only canvas1 reports completion. This relies on all six rotations sharing MoveTime
             // and ending together.
-            canvas1.Rotate(targetArm.StartPosition.Root, true, MoveTime, 0, 0, onComplete);
-            canvas2.Rotate(targetArm.StartPosition.Arm, true, MoveTime, 0, 0);
-            canvas3.Rotate(targetArm.StartPosition.Hand, true, MoveTime, 0, 0);
+            canvas1.Rotate(armAPose.StartPosition.Root, true, MoveTime, 0, 0, onComplete);
+            canvas2.Rotate(armAPose.StartPosition.Arm, true, MoveTime, 0, 0);
+            canvas3.Rotate(armAPose.StartPosition.Hand, true, MoveTime, 0, 0);
 
-            canvas21.Rotate(dualArm.StartPosition.Root, true, MoveTime, 0, 0);
-            canvas22.Rotate(dualArm.StartPosition.Arm, true, MoveTime, 0, 0);
-            canvas23.Rotate(dualArm.StartPosition.Hand, true, MoveTime, 0, 0);
+            canvas21.Rotate(armBPose.StartPosition.Root, true, MoveTime, 0, 0);
+            canvas22.Rotate(armBPose.StartPosition.Arm, true, MoveTime, 0, 0);
+            canvas23.Rotate(armBPose.StartPosition.Hand, true, MoveTime, 0, 0);
 
             // Set when the animation starts, not when it ends.
             CurrentPosition = station;
@@ -362,9 +362,9 @@ namespace EfemUI.Controls
         private static void StationPositionChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
             var self = (d as AtmRobot);
-            var s = (Dictionary<string, StationPosition>)e.NewValue;
+            var stations = (Dictionary<string, StationPosition>)e.NewValue;
 
-            self.Menu = s?.Select(x => new MenuItem { Header = x.Key, Command = self.MoveCommand, CommandParameter = x.Key }).ToList();
+            self.Menu = stations?.Select(x => new MenuItem { Header = x.Key, Command = self.MoveCommand, CommandParameter = x.Key }).ToList();
 
         }
 

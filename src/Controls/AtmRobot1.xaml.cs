@@ -267,20 +267,20 @@ namespace EfemUI.Controls
 
         private void MoveToStart(string station, Action onComplete = null)
         {
-            // Both arms are posed from paired keys. For "ArmB.X", pt comes from "ArmA.X" and pt2
-            // from "ArmB.X". Both keys must exist in StationPosition or the lookup throws.
-            Torrozo.Sorter.UI.Controls.StationPosition pt = station.Contains("ArmA") ? this.StationPosition[station] : this.StationPosition[station.Replace("ArmB", "ArmA")];
-            Torrozo.Sorter.UI.Controls.StationPosition pt2 = station.Contains("ArmB") ? this.StationPosition[station] : this.StationPosition[station.Replace("ArmA", "ArmB")];
+            // Both arms are posed from paired keys. For "ArmB.X", armAPose comes from "ArmA.X" and
+            // armBPose from "ArmB.X". Both keys must exist in StationPosition or the lookup throws.
+            Torrozo.Sorter.UI.Controls.StationPosition armAPose = station.Contains("ArmA") ? this.StationPosition[station] : this.StationPosition[station.Replace("ArmB", "ArmA")];
+            Torrozo.Sorter.UI.Controls.StationPosition armBPose = station.Contains("ArmB") ? this.StationPosition[station] : this.StationPosition[station.Replace("ArmA", "ArmB")];
 
             // Only canvas1 carries onComplete. The other joints use the same MoveTime, so they
             // finish together with it.
-            canvas1.Rotate(pt.StartPosition.Root, true, MoveTime, onComplete);
-            canvas2.Rotate(pt.StartPosition.Arm, true, MoveTime);
-            canvas3.Rotate(pt.StartPosition.Hand, true, MoveTime);
+            canvas1.Rotate(armAPose.StartPosition.Root, true, MoveTime, onComplete);
+            canvas2.Rotate(armAPose.StartPosition.Arm, true, MoveTime);
+            canvas3.Rotate(armAPose.StartPosition.Hand, true, MoveTime);
 
-            canvas21.Rotate(pt2.StartPosition.Root, true, MoveTime);
-            canvas22.Rotate(pt2.StartPosition.Arm, true, MoveTime);
-            canvas23.Rotate(pt2.StartPosition.Hand, true, MoveTime);
+            canvas21.Rotate(armBPose.StartPosition.Root, true, MoveTime);
+            canvas22.Rotate(armBPose.StartPosition.Arm, true, MoveTime);
+            canvas23.Rotate(armBPose.StartPosition.Hand, true, MoveTime);
 
             // Set as soon as the animation starts, not when it ends.
             this.CurrentPosition = station;

@@ -159,10 +159,10 @@ namespace EfemUI.Controls
         /// </summary>
         private void lbItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            var o = (WaferPro)sender;
-            if (o.WaferItem.Status != WaferStatus.Empty)
+            var wafer = (WaferPro)sender;
+            if (wafer.WaferItem.Status != WaferStatus.Empty)
             {
-                o.WaferItem.IsChecked = !o.WaferItem.IsChecked;
+                wafer.WaferItem.IsChecked = !wafer.WaferItem.IsChecked;
             }
         }
 

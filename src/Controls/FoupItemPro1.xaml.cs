@@ -177,10 +177,10 @@ namespace EfemUI.Controls
         /// </summary>
         private void lbItem_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            var option = (WaferPro) sender;
-            if (option.WaferItem.Status != WaferStatus.Empty)
+            var wafer = (WaferPro) sender;
+            if (wafer.WaferItem.Status != WaferStatus.Empty)
             {
-                option.WaferItem.IsChecked = !option.WaferItem.IsChecked;
+                wafer.WaferItem.IsChecked = !wafer.WaferItem.IsChecked;
             }
         }
 

@@ -122,26 +122,22 @@ namespace EfemUI.Controls
 
         private void DoLoadPortCmd(string cmd)
         {
-            string LoadPortModuleName = LoadPortName;
-            string[] cmdArg = { LoadPortModuleName };
             // The operation name is "<port>.<cmd>", for example "LP1" and "Load" give "LP1.Load".
             // With the default empty LoadPortName it becomes ".Load".
-            Singleton<InvokeClient>.Instance.Service.DoOperation(string.Format("{0}.{1}", cmdArg[0], cmd));
+            Singleton<InvokeClient>.Instance.Service.DoOperation(string.Format("{0}.{1}", LoadPortName, cmd));
         }
 
         private void DoFALoadPortCommand(string cmd)
         {
-            string LoadPortModuleName = LoadPortName;
             // The FA command takes the command first and the port second, the reverse of the
             // DeviceOperation parameter order.
-            object[] param = { cmd, LoadPortModuleName };
+            object[] param = { cmd, LoadPortName };
             Singleton<InvokeClient>.Instance.Service.DoOperation("FALoadPortCommand", param);
         }
 
         private void DoLoadPortOperationCmd(string cmd)
         {
-            string LoadPortModuleName = LoadPortName;
-            object[] param = { LoadPortModuleName, cmd };
+            object[] param = { LoadPortName, cmd };
 
             // Carrier ID read and write are routed to "<port>.<cmd>" with an index argument. Every
             // other command goes to the generic "DeviceOperation" as {port, cmd}.
@@ -157,11 +153,11 @@ namespace EfemUI.Controls
                     param = new object[] { cboCarrierIDOption.Text == "" ? "0" : cboCarrierIDOption.Text, txtWriteCarrierID.Text };
                 }
 
-                var ret = Singleton<QueryDataClient>.Instance.Service.GetConfig("System.EFEMNUM");
+                var efemNumber = Singleton<QueryDataClient>.Instance.Service.GetConfig("System.EFEMNUM");
                 // When System.EFEMNUM is "002", a read uses ReadCarrierID with a file name instead
                 // of an index. An index that is empty or "0" selects "LCDFILE.TXT", and any other
                 // value selects "CARRIER.TXT". Writes keep the index form.
-                if (ret.ToString() == "002")
+                if (efemNumber.ToString() == "002")
                 {
                     if (cmd == "ReadCarrierIDByIndex")
                     {
@@ -170,48 +166,45 @@ namespace EfemUI.Controls
                     }
 
                 }
-                Singleton<InvokeClient>.Instance.Service.DoOperation(LoadPortModuleName + "." + cmd, param);
+                Singleton<InvokeClient>.Instance.Service.DoOperation(LoadPortName + "." + cmd, param);
             }
             else
             {
-                Singleton<InvokeClient>.Instance.Service.DoOperation("DeviceOperation".ToString(), param);
+                Singleton<InvokeClient>.Instance.Service.DoOperation("DeviceOperation", param);
             }
         }
-        private void DoDeviceExecuteMoveCmd(string obj)
+        private void DoDeviceExecuteMoveCmd(string commandText)
         {
             // Greedy capture of everything between the first "(" and the last ")". "Move to
             // mapping start position(ZMPST)" yields "ZMPST", and "A(B)C(D)" yields "B)C(D". A
             // command without parentheses yields "" and is dropped below.
             Regex r = new Regex("(?i)(?<=\\()(.*)(?=\\))");
-            var cmd = r.Match(obj).Value;
+            var cmd = r.Match(commandText).Value;
             if (string.IsNullOrEmpty(cmd)) return;
-            string LoadPortModuleName = LoadPortName;
             // The code is prefixed, so "ZMPST" is sent to DeviceOperation as "LoadportZMPST".
-            object[] param = { LoadPortModuleName, "Loadport" + cmd };
-            Singleton<InvokeClient>.Instance.Service.DoOperation("DeviceOperation".ToString(), param);
+            object[] param = { LoadPortName, "Loadport" + cmd };
+            Singleton<InvokeClient>.Instance.Service.DoOperation("DeviceOperation", param);
         }
 
-        private void DoDeviceExecuteGetCmd(string obj)
+        private void DoDeviceExecuteGetCmd(string commandText)
         {
             Regex r = new Regex("(?i)(?<=\\()(.*)(?=\\))");
-            var cmd = r.Match(obj).Value;
+            var cmd = r.Match(commandText).Value;
             if (string.IsNullOrEmpty(cmd)) return;
-            string LoadPortModuleName = LoadPortName;
             // Get and Set go to "<port>.LoadportExecuteCommand" with the bare code, not the
             // "Loadport"-prefixed one.
             object[] param = { "Get", cmd };
-            Singleton<InvokeClient>.Instance.Service.DoOperation(LoadPortModuleName + ".LoadportExecuteCommand", param);
+            Singleton<InvokeClient>.Instance.Service.DoOperation(LoadPortName + ".LoadportExecuteCommand", param);
         }
 
 
-        private void DoDeviceExecuteSetCmd(string obj)
+        private void DoDeviceExecuteSetCmd(string commandText)
         {
             Regex r = new Regex("(?i)(?<=\\()(.*)(?=\\))");
-            var cmd = r.Match(obj).Value;
+            var cmd = r.Match(commandText).Value;
             if (string.IsNullOrEmpty(cmd)) return;
-            string LoadPortModuleName = LoadPortName;
             object[] param = { "Set", cmd };
-            Singleton<InvokeClient>.Instance.Service.DoOperation(LoadPortModuleName + ".LoadportExecuteCommand", param);
+            Singleton<InvokeClient>.Instance.Service.DoOperation(LoadPortName + ".LoadportExecuteCommand", param);
         }
         /// <summary>
         /// The control's own view model polls while the control is visible. The inherited
@@ -318,7 +311,7 @@ namespace EfemUI.Controls
         {
             // Both snapshots are refreshed before ConfigChanged and the property notifications
             // fire, so listeners never see one updated without the other.
-            this.ConfigFeedback.Update(Singleton<QueryDataClient>.Instance.Service.PollConfig((IEnumerable<string>)ConfigFeedback.GetKeys()));
+            this.ConfigFeedback.Update(Singleton<QueryDataClient>.Instance.Service.PollConfig(ConfigFeedback.GetKeys()));
             this.ConfigSetPoint.Update(Singleton<QueryDataClient>.Instance.Service.PollConfig(this.ConfigSetPoint.GetKeys()));
             ConfigChangedCmd(this);
             // All properties are re-announced because Update changes the config objects in place
