@@ -303,19 +303,19 @@ namespace Torrozo.Sorter.UI.ViewModel
             // always reversed here, unlike UpdateWafers, which reverses only when
             // IsSlotShowOpposite is false. A null source array (no data yet) is skipped.
             if (sourceWaferInfos == null) return;
-            WaferInfo[] wfers = UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
+            WaferInfo[] wafers = UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
             // The first update, or one with another slot count, stores the array itself. Later
             // updates copy into the existing WaferInfo objects one by one, so bindings that hold
             // those objects keep working and see the changes.
-            if (this.BufferList[index].WaferInfos?.Length != wfers.Length)
+            if (this.BufferList[index].WaferInfos?.Length != wafers.Length)
             {
-                this.BufferList[index].WaferInfos = wfers;
+                this.BufferList[index].WaferInfos = wafers;
             }
             else
             {
                 for (int i = 0; i < this.BufferList[index].WaferInfos.Length; i++)
                 {
-                    this.BufferList[index].WaferInfos[i].Update(wfers[i]);
+                    this.BufferList[index].WaferInfos[i].Update(wafers[i]);
                 }
             }
         }
@@ -411,37 +411,37 @@ namespace Torrozo.Sorter.UI.ViewModel
         public bool IsShowLP2CarrierType { get { return !LP2IsAutoDetectCarrierType; } }
         public bool IsShowLP3CarrierType { get { return !LP3IsAutoDetectCarrierType; } }
 
-        private void SetTransCarrierType(string obj)
+        private void SetTransCarrierType(string loadPortId)
         {
-            Tuple<int, string>[] lpTpeList = null;
-            switch (obj)
+            Tuple<int, string>[] carrierTypes = null;
+            switch (loadPortId)
             {
                 case "LP1":
-                    lpTpeList = LP1ValidCarrierTypeList;
+                    carrierTypes = LP1ValidCarrierTypeList;
                     break;
                 case "LP2":
-                    lpTpeList = LP2ValidCarrierTypeList;
+                    carrierTypes = LP2ValidCarrierTypeList;
                     break;
                 case "LP3":
-                    lpTpeList = LP3ValidCarrierTypeList;
+                    carrierTypes = LP3ValidCarrierTypeList;
                     break;
             }
-            // A null list can mean the port has not published its list yet, or that obj is not
-            // LP1, LP2 or LP3. In both cases the user is told and no dialog opens.
-            if (lpTpeList == null)
+            // A null list can mean the port has not published its list yet, or that loadPortId is
+            // not LP1, LP2 or LP3. In both cases the user is told and no dialog opens.
+            if (carrierTypes == null)
             {
-                MessageBox.Show(obj + "ValidCarrierTypeList is null", "Value Null");
+                MessageBox.Show(loadPortId + "ValidCarrierTypeList is null", "Value Null");
             }
             else
             {
-                EfemUI.Views.CarrierList.SelectCarrierTypeDialog dialog = new EfemUI.Views.CarrierList.SelectCarrierTypeDialog(lpTpeList);
+                EfemUI.Views.CarrierList.SelectCarrierTypeDialog dialog = new EfemUI.Views.CarrierList.SelectCarrierTypeDialog(carrierTypes);
                 // ShowDialog returns a nullable bool, and .Value throws if it is null. The command
                 // is sent only when the user confirms.
                 if (dialog.ShowDialog().Value)
                 {
                     // The operation name is built from the port name, for example "LP2" gives
                     // "LP2.SetInfoPadIndex". The index sent is the one picked in the dialog.
-                    Singleton<InvokeClient>.Instance.Service.DoOperation(obj + ".SetInfoPadIndex", new object[] { dialog.SelectIndex });
+                    Singleton<InvokeClient>.Instance.Service.DoOperation(loadPortId + ".SetInfoPadIndex", new object[] { dialog.SelectIndex });
                 }
             }
         }

@@ -264,19 +264,19 @@ namespace Torrozo.Sorter.UI.ViewModel
         private void UpdateBufferWafers(WaferInfo[] sourceWaferInfos, int index)
         {
             if (sourceWaferInfos == null) return;
-            WaferInfo[] waferInfo = UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
-            if (BufferList[index].WaferInfos?.Length != waferInfo.Length)
+            WaferInfo[] wafers = UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
+            if (BufferList[index].WaferInfos?.Length != wafers.Length)
             {
                 // The first update, or one with another slot count, adopts the new array; later
                 // updates copy into the existing WaferInfo objects so bound controls keep their
                 // references.
-                BufferList[index].WaferInfos = waferInfo;
+                BufferList[index].WaferInfos = wafers;
             }
             else
             {
                 for (int i = 0; i < BufferList[index].WaferInfos.Length; i++)
                 {
-                    BufferList[index].WaferInfos[i].Update(waferInfo[i]);
+                    BufferList[index].WaferInfos[i].Update(wafers[i]);
                 }
             }
         }
@@ -469,19 +469,19 @@ namespace Torrozo.Sorter.UI.ViewModel
         /// </summary>
         public override void UpdateWafers(WaferInfo[] sourceWaferInfos, int index)
         {
-            WaferInfo[] waferInfo = IsSlotShowOpposite
+            WaferInfo[] wafers = IsSlotShowOpposite
                 ? UpdateWaferInfo(sourceWaferInfos)
                 : UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
             // Same in-place update as the buffers while the slot count stays the same.
-            if (FoupList[index].WaferInfos?.Length != waferInfo.Length)
+            if (FoupList[index].WaferInfos?.Length != wafers.Length)
             {
-                FoupList[index].WaferInfos = waferInfo;
+                FoupList[index].WaferInfos = wafers;
             }
             else
             {
                 for (int i = 0; i < FoupList[index].WaferInfos.Length; i++)
                 {
-                    FoupList[index].WaferInfos[i].Update(waferInfo[i]);
+                    FoupList[index].WaferInfos[i].Update(wafers[i]);
                 }
             }
         }
@@ -520,13 +520,12 @@ namespace Torrozo.Sorter.UI.ViewModel
             Singleton<InvokeClient>.Instance.Service.DoOperation(item.CommandName, item.Target);
         }
 
-        private void SetTransCarrierType(string obj)
+        private void SetTransCarrierType(string loadPortId)
         {
-            string modeName = obj;
             Tuple<int, string>[] carrierTypes = null;
             // Only LP1, LP2 and LP3 are known. Any other name leaves the list null and falls into
             // the message below.
-            switch (modeName)
+            switch (loadPortId)
             {
                 case "LP1":
                     carrierTypes = LP1ValidCarrierTypeList;
@@ -540,7 +539,7 @@ namespace Torrozo.Sorter.UI.ViewModel
             }
             if (carrierTypes == null)
             {
-                MessageBox.Show($"{modeName}ValidCarrierTypeList is null", "Value Null");
+                MessageBox.Show($"{loadPortId}ValidCarrierTypeList is null", "Value Null");
                 return;
             }
             var dialog = new SelectCarrierTypeDialog(carrierTypes);
@@ -550,7 +549,7 @@ namespace Torrozo.Sorter.UI.ViewModel
             {
                 // The operation name is built from the load port name, for example
                 // "LP2.SetInfoPadIndex".
-                Singleton<InvokeClient>.Instance.Service.DoOperation($"{modeName}.SetInfoPadIndex", dialog.SelectIndex);
+                Singleton<InvokeClient>.Instance.Service.DoOperation($"{loadPortId}.SetInfoPadIndex", dialog.SelectIndex);
             }
         }
 

@@ -75,36 +75,35 @@ namespace Torrozo.Sorter.UI.ViewModel
         }
 
         /// <summary>
-        /// obj is the load port name from the view. Only LP1, LP2 and LP3 are known; any other
+        /// loadPortId is the port name from the view. Only LP1, LP2 and LP3 are known; any other
         /// name, or a port whose carrier list has not arrived yet, leaves the list null and shows a
         /// message box instead of opening the dialog.
         /// </summary>
-        private void SetTransCarrierType(string obj)
+        private void SetTransCarrierType(string loadPortId)
         {
-            var loadPortId = obj;
-            System.Tuple<int, string>[] validInfoPadList = null;
+            System.Tuple<int, string>[] carrierTypes = null;
             switch (loadPortId)
             {
                 case "LP1":
-                    validInfoPadList = this.LP1ValidCarrierTypeList;
+                    carrierTypes = this.LP1ValidCarrierTypeList;
                     break;
                 case "LP2":
-                    validInfoPadList = this.LP2ValidCarrierTypeList;
+                    carrierTypes = this.LP2ValidCarrierTypeList;
                     break;
                 case "LP3":
-                    validInfoPadList = this.LP3ValidCarrierTypeList;
+                    carrierTypes = this.LP3ValidCarrierTypeList;
                     break;
                 default:
                     break;
             }
 
-            if (validInfoPadList == null)
+            if (carrierTypes == null)
             {
                 MessageBox.Show($"{loadPortId}ValidCarrierTypeList is null", "Value Null");
                 return;
             }
 
-            var selDialog = new SelectCarrierTypeDialog(validInfoPadList);
+            var selDialog = new SelectCarrierTypeDialog(carrierTypes);
             // ShowDialog returns a nullable bool; Value is read directly, so the dialog is
             // expected to always close with true or false. The index is sent only on true.
             if (selDialog.ShowDialog().Value)
@@ -188,7 +187,7 @@ namespace Torrozo.Sorter.UI.ViewModel
             // Each ComboBoxItem's Content is cast to string, so the combo box items must hold
             // plain text content or the cast throws.
             if (obj.ToString() == "Cycle")
-                Singleton<InvokeClient>.Instance.Service.DoOperation("System.StartCycle", (object) (string) this.CycleFrom.Content, (object) (string) this.CycleTo.Content, (object) target.ToArray());
+                Singleton<InvokeClient>.Instance.Service.DoOperation("System.StartCycle", (string) this.CycleFrom.Content, (string) this.CycleTo.Content, target.ToArray());
         }
 
         public ICommand WaferTransferOptionCommand { get; set; }
@@ -476,14 +475,14 @@ namespace Torrozo.Sorter.UI.ViewModel
         {
             // A null list from the subscription (no data yet) is skipped, as in UpdateWafers.
             if (sourceWaferInfos == null) return;
-            WaferInfo[] coolingWaferInfos;
+            WaferInfo[] wafers;
             if (IsSlotShowOpposite)
             {
-                coolingWaferInfos = UpdateWaferInfo(sourceWaferInfos.ToArray());
+                wafers = UpdateWaferInfo(sourceWaferInfos.ToArray());
             }
             else
             {
-                coolingWaferInfos = UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
+                wafers = UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
             }
 
             // This check runs after the conversion, so the conversion work is done even when the
@@ -505,15 +504,15 @@ namespace Torrozo.Sorter.UI.ViewModel
                 BufferList[index].IsShow = Buffer2Enable;
             }
             // A list with another slot count replaces the array.
-            if (BufferList[index].WaferInfos?.Length != coolingWaferInfos.Length)
+            if (BufferList[index].WaferInfos?.Length != wafers.Length)
             {
-                BufferList[index].WaferInfos = coolingWaferInfos;
+                BufferList[index].WaferInfos = wafers;
             }
             else
             {
                 for (int i = 0; i < BufferList[index].WaferInfos.Length; i++)
                 {
-                    BufferList[index].WaferInfos[i].Update(coolingWaferInfos[i]);
+                    BufferList[index].WaferInfos[i].Update(wafers[i]);
                 }
             }
         }
@@ -733,7 +732,7 @@ namespace Torrozo.Sorter.UI.ViewModel
             {
                 // In this branch UpdateWaferInfo runs before the null check, so it receives a null
                 // array whenever the subscription delivers null; the other branch checks first.
-                var coolingWaferInfos = UpdateWaferInfo(sourceWaferInfos);
+                var wafers = UpdateWaferInfo(sourceWaferInfos);
                 if (sourceWaferInfos == null) return;
                 // Only the first load port takes its visibility from LP1Enable; any other index
                 // keeps whatever IsShow it already had.
@@ -743,36 +742,36 @@ namespace Torrozo.Sorter.UI.ViewModel
                 }
 
                 // A list with another slot count replaces the array.
-                if (FoupList[index].WaferInfos?.Length != coolingWaferInfos.Length)
+                if (FoupList[index].WaferInfos?.Length != wafers.Length)
                 {
-                    FoupList[index].WaferInfos = coolingWaferInfos;
+                    FoupList[index].WaferInfos = wafers;
                 }
                 else
                 {
                     for (int i = 0; i < FoupList[index].WaferInfos.Length; i++)
                     {
-                        FoupList[index].WaferInfos[i].Update(coolingWaferInfos[i]);
+                        FoupList[index].WaferInfos[i].Update(wafers[i]);
                     }
                 }
             }
             else
             {
                 if (sourceWaferInfos == null) return;
-                var coolingWaferInfos = UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
+                var wafers = UpdateWaferInfo(sourceWaferInfos.Reverse().ToArray());
                 if (index == 0 && FoupList[index] != null)
                 {
                     FoupList[index].IsShow = LP1Enable;
                 }
 
-                if (FoupList[index].WaferInfos?.Length != coolingWaferInfos.Length)
+                if (FoupList[index].WaferInfos?.Length != wafers.Length)
                 {
-                    FoupList[index].WaferInfos = coolingWaferInfos;
+                    FoupList[index].WaferInfos = wafers;
                 }
                 else
                 {
                     for (int i = 0; i < FoupList[index].WaferInfos.Length; i++)
                     {
-                        FoupList[index].WaferInfos[i].Update(coolingWaferInfos[i]);
+                        FoupList[index].WaferInfos[i].Update(wafers[i]);
                     }
                 }
             }

@@ -200,15 +200,15 @@ namespace Torrozo.Sorter.UI.ViewModel
             Dictionary<string, object> value = ConfigSetPoint.GetValue();
             foreach (var item in value)
             {
-                Singleton<InvokeClient>.Instance.Service.DoOperation("SetConfig".ToString(),item.Key, item.Value.ToString());
+                Singleton<InvokeClient>.Instance.Service.DoOperation("SetConfig",item.Key, item.Value.ToString());
             }
             UpdateConfig();
         }
 
         public void UpdateConfig()
         {
-            ConfigFeedback.Update((Dictionary<string, object>)Singleton<QueryDataClient>.Instance.Service.PollConfig(ConfigFeedback.GetKeys()));
-            ConfigSetPoint.Update((Dictionary<string, object>)Singleton<QueryDataClient>.Instance.Service.PollConfig(ConfigSetPoint.GetKeys()));
+            ConfigFeedback.Update(Singleton<QueryDataClient>.Instance.Service.PollConfig(ConfigFeedback.GetKeys()));
+            ConfigSetPoint.Update(Singleton<QueryDataClient>.Instance.Service.PollConfig(ConfigSetPoint.GetKeys()));
             InvokeAllPropertyChanged();
         }
 
