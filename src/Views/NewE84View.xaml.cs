@@ -52,11 +52,11 @@ namespace EfemUI.Views
                 // The ID is "LoadPort", then the port name, then the item. For LoadPortName "LP1"
                 // this gives "LoadPort.LP1.PLInService". The same pattern follows for the other
                 // four items.
-                userControl.PLInService.ScId = $"{"LoadPort"}.{userControl.LoadPortName}.PLInService";
-                userControl.PLDataReadSize.ScId = $"{"LoadPort"}.{userControl.LoadPortName}.DataReadSize";
-                userControl.PLStartPage.ScId = $"{"LoadPort"}.{userControl.LoadPortName}.StartPage";
-                userControl.PLEnableAutoCarrierIdRead.ScId = $"{"LoadPort"}.{userControl.LoadPortName}.EnableAutoCarrierIdRead";
-                userControl.PLDefaultPage.ScId = $"{"LoadPort"}.{userControl.LoadPortName}.DefaultPage";
+                userControl.PLInService.ScId = $"LoadPort.{userControl.LoadPortName}.PLInService";
+                userControl.PLDataReadSize.ScId = $"LoadPort.{userControl.LoadPortName}.DataReadSize";
+                userControl.PLStartPage.ScId = $"LoadPort.{userControl.LoadPortName}.StartPage";
+                userControl.PLEnableAutoCarrierIdRead.ScId = $"LoadPort.{userControl.LoadPortName}.EnableAutoCarrierIdRead";
+                userControl.PLDefaultPage.ScId = $"LoadPort.{userControl.LoadPortName}.DefaultPage";
 
                 // Only the in-service item gets the set-config command. The other four items get
                 // IDs and values but no command here.
@@ -71,10 +71,10 @@ namespace EfemUI.Views
 
                 // The binding uses E84Data as an explicit Source, so the text box shows CarrierID
                 // regardless of the control's DataContext.
-                Binding myBinding = new Binding();
-                myBinding.Source = userControl.E84Data;
-                myBinding.Path = new PropertyPath("CarrierID");
-                userControl.txtReadCarrierID.SetBinding(TextBox.TextProperty, myBinding);
+                Binding carrierIdBinding = new Binding();
+                carrierIdBinding.Source = userControl.E84Data;
+                carrierIdBinding.Path = new PropertyPath("CarrierID");
+                userControl.txtReadCarrierID.SetBinding(TextBox.TextProperty, carrierIdBinding);
 
                 // Only LP1 to LP4 get feedback, setpoint values and a change subscription. Any
                 // other port name keeps only the IDs, commands and binding set above.

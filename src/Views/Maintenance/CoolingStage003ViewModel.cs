@@ -259,44 +259,44 @@ namespace EfemUI.Views.Maintenance
         /// "Aligner1.Aligner1.MoveDownLift". With a null parameter the name becomes
         /// "..MoveDownLift".
         /// </summary>
-        private void PerformMoveDownLift(string obj)
+        private void PerformMoveDownLift(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation(obj + "." + obj + ".MoveDownLift");
+            Singleton<InvokeClient>.Instance.Service.DoOperation(deviceName + "." + deviceName + ".MoveDownLift");
         }
 
-        private void PerformMoveDown6(string obj)
+        private void PerformMoveDown6(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation(obj + "." + obj + ".MoveDown6");
+            Singleton<InvokeClient>.Instance.Service.DoOperation(deviceName + "." + deviceName + ".MoveDown6");
         }
 
-        private void PerformMoveDown4(string obj)
+        private void PerformMoveDown4(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation(obj + "." + obj + ".MoveDown4");
+            Singleton<InvokeClient>.Instance.Service.DoOperation(deviceName + "." + deviceName + ".MoveDown4");
         }
 
-        private void PerformMoveDown3(string obj)
+        private void PerformMoveDown3(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation(obj + "." + obj + ".MoveDown3");
+            Singleton<InvokeClient>.Instance.Service.DoOperation(deviceName + "." + deviceName + ".MoveDown3");
         }
 
-        private void PerformMoveUpLift(string obj)
+        private void PerformMoveUpLift(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation(obj + "." + obj + ".MoveUpLift");
+            Singleton<InvokeClient>.Instance.Service.DoOperation(deviceName + "." + deviceName + ".MoveUpLift");
         }
 
-        private void PerformMoveUp6(string obj)
+        private void PerformMoveUp6(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation(obj + "." + obj + ".MoveUp6");
+            Singleton<InvokeClient>.Instance.Service.DoOperation(deviceName + "." + deviceName + ".MoveUp6");
         }
 
-        private void PerformMoveUp4(string obj)
+        private void PerformMoveUp4(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation(obj + "." + obj + ".MoveUp4");
+            Singleton<InvokeClient>.Instance.Service.DoOperation(deviceName + "." + deviceName + ".MoveUp4");
         }
 
-        private void PerformMoveUp3(string obj)
+        private void PerformMoveUp3(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation(obj + "." + obj + ".MoveUp3");
+            Singleton<InvokeClient>.Instance.Service.DoOperation(deviceName + "." + deviceName + ".MoveUp3");
         }
 
         /// <summary>

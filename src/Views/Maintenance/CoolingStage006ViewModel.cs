@@ -284,48 +284,48 @@ namespace EfemUI.Views.Maintenance
         /// "Aligner1.Aligner1.MoveDownLift". The name is repeated in the same way as in the
         /// subscription keys. A null parameter yields ".." followed by the operation name.
         /// </summary>
-        private void PerformMoveDownLift(string obj)
+        private void PerformMoveDownLift(string deviceName)
         {
-            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveDownLift", obj));
+            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveDownLift", deviceName));
         }
 
-        private void PerformMoveDown6(string obj)
+        private void PerformMoveDown6(string deviceName)
         {
-            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveDown6", obj));
+            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveDown6", deviceName));
         }
 
-        private void PerformMoveDown4(string obj)
+        private void PerformMoveDown4(string deviceName)
         {
-           InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveDown4", obj));
+           InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveDown4", deviceName));
         }
 
-        private void PerformMoveDown3(string obj)
+        private void PerformMoveDown3(string deviceName)
         {
-            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveDown3", obj));
+            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveDown3", deviceName));
         }
 
-        private void PerformMoveUpLift(string obj)
+        private void PerformMoveUpLift(string deviceName)
         {
-            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveUpLift", obj));
+            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveUpLift", deviceName));
         }
 
-        private void PerformMoveUp6(string obj)
+        private void PerformMoveUp6(string deviceName)
         {
-            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveUp6", obj));
+            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveUp6", deviceName));
         }
 
-        private void PerformMoveUp4(string obj)
+        private void PerformMoveUp4(string deviceName)
         {
-            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveUp4", obj));
+            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveUp4", deviceName));
         }
 
         /// <summary>
         /// Every move handler has the same pattern: the device name is used twice as the prefix of
         /// the operation path, and the call is made without waiting for any result.
         /// </summary>
-        private void PerformMoveUp3(string obj)
+        private void PerformMoveUp3(string deviceName)
         {
-            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveUp3", obj));
+            InvokeClient.Instance.Service.DoOperation(string.Format("{0}.{0}.MoveUp3", deviceName));
         }
 
 

@@ -202,38 +202,38 @@ namespace EfemUI.Views.Maintenance
         }
 
         /// <summary>
-        /// The operation name repeats the device name twice, as "{obj}.{obj}.Operation", matching
-        /// the subscription key layout. A null or empty parameter still sends a request, with the
-        /// blanks left in.
+        /// The operation name repeats the device name twice, as
+        /// "{deviceName}.{deviceName}.Operation", matching the subscription key layout. A null or
+        /// empty parameter still sends a request, with the blanks left in.
         /// </summary>
-        private void PerformMoveDownLift(string obj)
+        private void PerformMoveDownLift(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation($"{obj}.{obj}.MoveDownLift");
+            Singleton<InvokeClient>.Instance.Service.DoOperation($"{deviceName}.{deviceName}.MoveDownLift");
         }
 
-        private void PerformMoveDown4(string obj)
+        private void PerformMoveDown4(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation($"{obj}.{obj}.MoveDown4");
+            Singleton<InvokeClient>.Instance.Service.DoOperation($"{deviceName}.{deviceName}.MoveDown4");
         }
 
-        private void PerformMoveDown3(string obj)
+        private void PerformMoveDown3(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation($"{obj}.{obj}.MoveDown3");
+            Singleton<InvokeClient>.Instance.Service.DoOperation($"{deviceName}.{deviceName}.MoveDown3");
         }
 
-        private void PerformMoveUpLift(string obj)
+        private void PerformMoveUpLift(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation($"{obj}.{obj}.MoveUpLift");
+            Singleton<InvokeClient>.Instance.Service.DoOperation($"{deviceName}.{deviceName}.MoveUpLift");
         }
 
-        private void PerformMoveUp4(string obj)
+        private void PerformMoveUp4(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation($"{obj}.{obj}.MoveUp4");
+            Singleton<InvokeClient>.Instance.Service.DoOperation($"{deviceName}.{deviceName}.MoveUp4");
         }
 
-        private void PerformMoveUp3(string obj)
+        private void PerformMoveUp3(string deviceName)
         {
-            Singleton<InvokeClient>.Instance.Service.DoOperation($"{obj}.{obj}.MoveUp3");
+            Singleton<InvokeClient>.Instance.Service.DoOperation($"{deviceName}.{deviceName}.MoveUp3");
         }
         /// <summary>
         /// Runs after every subscription refresh. It copies the freshly polled values into the four

@@ -31,7 +31,7 @@ namespace EfemUI.Views.Maintenance
         /// </summary>
         private void Robot_IsVisibleChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
-            ((TimerViewModelBase)robotViewModel).EnableTimer(IsVisible);
+            robotViewModel.EnableTimer(IsVisible);
         }
     }
 }

@@ -51,27 +51,27 @@ namespace Sorter.UI.ViewModel
             Singleton<EventClient>.Instance.Start();
         }
 
-        private void Instance_OnEvent(EventItem obj)
+        private void Instance_OnEvent(EventItem item)
         {
             // Once log-off has begun, incoming events are dropped so that no dialog or log entry
             // appears during log-off.
             if (_logoff) return;
             // PopBalloon and PopToast are received but not shown. Any type not listed here is also
             // ignored.
-            switch (obj.Type)
+            switch (item.Type)
             {
                 case EventType.LogEvent:
-                    LogEvent(obj);
+                    LogEvent(item);
                     break;
                 case EventType.PopMessageBox:
-                    PopDialog(obj);
+                    PopDialog(item);
                     break;
                 case EventType.PopBalloon:
                     break;
                 case EventType.PopToast:
                     break;
                 case EventType.PopUIMessage:
-                    PopUIMessage(obj);
+                    PopUIMessage(item);
                     break;
             }
         }
@@ -391,21 +391,21 @@ namespace Sorter.UI.ViewModel
         }
 
         //Notification
-        private void PopUIMessage(EventItem obj)
+        private void PopUIMessage(EventItem item)
         {
                 Application.Current.Dispatcher.Invoke(() =>
                 {
-                    _balloonControl.SetMessage(MessageType.Info, obj.Description);
+                    _balloonControl.SetMessage(MessageType.Info, item.Description);
                     // The balloon closes after 2000 ms.
                     ShowNotifyIcon(2000);
                 });
         }
 
-        private void LogEvent(EventItem obj)
+        private void LogEvent(EventItem item)
         {
             // This is a guard for callers other than Instance_OnEvent, which already filters on
             // the type.
-            if (obj.Type != EventType.LogEvent) return;
+            if (item.Type != EventType.LogEvent) return;
             Application.Current.Dispatcher.Invoke(() =>
             {
                 // The oldest entries are removed first. The list holds at most 101 items after
@@ -415,7 +415,7 @@ namespace Sorter.UI.ViewModel
                 {
                     EventLogList.RemoveAt(0);
                 }
-                EventLogList.Add(obj);
+                EventLogList.Add(item);
             });
         }
 
